@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// SIZE_SMALL is 0, so it is also the value of an unset field.
+/// </summary>
+public enum AN_PlusBtnSize  {
+	
+	SIZE_SMALL = 0,
+	SIZE_MEDIUM = 1,
+	SIZE_TALL = 2,
+	SIZE_STANDARD = 3,
+
+}

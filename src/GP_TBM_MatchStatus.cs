@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// There is no ": int" base, but C# enums default to int, so this matches the other GP enums.
+/// </summary>
+public enum GP_TBM_MatchStatus{
+	MATCH_STATUS_AUTO_MATCHING = 0,
+	MATCH_STATUS_ACTIVE = 1,
+	MATCH_STATUS_COMPLETE = 2,
+	MATCH_STATUS_EXPIRED = 3,
+	MATCH_STATUS_CANCELED = 4,
+
+}
