@@ -103,7 +103,10 @@ public class ComboTimeUpgrader : MonoBehaviour {
 	
 	void UpgradeCurrencyPanel()
 	{
-		
+		if(FindObjectOfType<UpgradePage>())
+		{
+			FindObjectOfType<UpgradePage>().UpdateCoinsAndGems();
+		}
 	}
 	void Update () {
 		

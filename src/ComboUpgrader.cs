@@ -95,12 +95,11 @@ public class ComboUpgrader : MonoBehaviour {
 	{
 		Debug.Log("Deduct ing  this");
 		PlayerPrefs.SetInt("Gems",(PlayerPrefs.GetInt("Gems")-price));
-		// The stored level becomes levelNo + 1. A purchase from level 1 stores 2, but the message
-		// still shows "Level 1".
+		// The stored level becomes levelNo + 1, and the message names that new level.
 		PlayerPrefs.SetInt("ComboUpgrade"+comboNo,(levelNo+1));
 		UpgradeCurrencyPanel();
 		UpdateComboDetail();
-		ShowAmazingMessage("You Have Upgrade To \nLevel "+levelNo);
+		ShowAmazingMessage("You Have Upgrade To \nLevel "+(levelNo+1));
 	}
 	
 	void ShowAmazingMessage(string s)
@@ -114,7 +113,10 @@ public class ComboUpgrader : MonoBehaviour {
 	
 	void UpgradeCurrencyPanel()
 	{
-		
+		if(FindObjectOfType<UpgradePage>())
+		{
+			FindObjectOfType<UpgradePage>().UpdateCoinsAndGems();
+		}
 	}
 	void Update () {
 		

@@ -15,8 +15,6 @@ public class DailyChallange : MonoBehaviour {
     void CheckLootStuff()
     {
         noOfLoot = PlayerPrefs.GetInt("DailyChallenge");
-        // The panel reads "DailyChallenge", but AcceptEvent and GainSomethingByTime write
-        // "NoOfDailyLoot". The count shown here comes from the first key.
         if(noOfLoot == 0)
         {
             isChallenge.SetActive(false);
@@ -37,8 +35,8 @@ public class DailyChallange : MonoBehaviour {
         // nothing fails if no StartNextTime handler is present.
         SendMessage("StartNextTime", SendMessageOptions.DontRequireReceiver);
         //This is call in Accept Evnt only
-        PlayerPrefs.SetInt("NoOfDailyLoot", 0);
-        noOfLoot = PlayerPrefs.GetInt("NoOfDailyLoot");
+        PlayerPrefs.SetInt("DailyChallenge", 0);
+        noOfLoot = PlayerPrefs.GetInt("DailyChallenge");
         CheckLootStuff();
 
     }
@@ -60,7 +58,7 @@ public class DailyChallange : MonoBehaviour {
     {
         //Called by starat next day
         noOfLoot++;
-        PlayerPrefs.SetInt("NoOfDailyLoot", noOfLoot);
+        PlayerPrefs.SetInt("DailyChallenge", noOfLoot);
         CheckLootStuff();
         //Increase the number by one
 

@@ -114,9 +114,8 @@ public class JAdController : MonoBehaviour
 		CreateFullAdmob ();
 		CreateBanner ();
 		yield return new WaitForSeconds (2f);
-		// Passes the handler names, which match no case in LoadAd, so nothing is loaded here.
-		LoadAd (menu);
-		LoadAd (levelcom);
+		LoadAd ("menu");
+		LoadAd ("levelcom");
 		yield return new WaitForSeconds (2f);
 		jGplusCaller.CreateGPlusButton (13, 425);
 		yield return new WaitForSeconds (10f);

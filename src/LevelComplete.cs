@@ -94,7 +94,7 @@ public class LevelComplete : MonoBehaviour
         if (GameObject.Find("AdController"))
         {
             // SendMessage also goes by name, to whatever object is called "AdController".
-            GameObject.Find("AdController").SendMessage("ShowCBannerAds");
+            GameObject.Find("AdController").SendMessage("ShowBanner");
         }
     }
 

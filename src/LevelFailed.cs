@@ -44,7 +44,7 @@ public class LevelFailed : MonoBehaviour
     {
         if (GameObject.Find("AdController"))
         {
-            GameObject.Find("AdController").SendMessage("ShowCBannerAds");
+            GameObject.Find("AdController").SendMessage("ShowBanner");
         }
     }
 

@@ -151,8 +151,6 @@ public class LevelSelection : MonoBehaviour
 	
 	void ShowConnectWithGoogle() 
 	{
-		// Counter only increments here while it is 0 or less, so later visits skip both prompts
-		// unless something else changes it.
 		if(countFoGoogleConnect <= 0 )
 		{
 			if(FindObjectOfType<JGameServices>() && !FindObjectOfType<JGameServices>().isAlreadyConnected())
@@ -166,8 +164,8 @@ public class LevelSelection : MonoBehaviour
 					i++;
 				}
 			}
-			countFoGoogleConnect++;
 		}
+		countFoGoogleConnect++;
 		
 		if(countFoGoogleConnect==2 && FindObjectOfType<JFacebook>() && !FindObjectOfType<JFacebook>().isAlreadyConnected())
 		{
@@ -182,7 +180,6 @@ public class LevelSelection : MonoBehaviour
 			}
 		}
 		
-		// Never true from this method alone, since the counter stops at 1 here.
 		if(countFoGoogleConnect>4)
 		{
 			countFoGoogleConnect=0; 

@@ -144,7 +144,7 @@ public class SmallAdsHandler : MonoBehaviour {
 	void TakeRandomId () {
 		
 		// The integer overload of Random.Range excludes its upper bound.
-		int randIdTake = Random.Range(1, 8);
+		int randIdTake = Random.Range(1, 9);
 
 		 switch (randIdTake) {
 		 case 1:

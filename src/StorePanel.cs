@@ -72,7 +72,7 @@ public class StorePanel : MonoBehaviour {
 
     private void PurchaseItem3() {
         if (FindObjectOfType<JInApp>()) {
-            FindObjectOfType<JInApp>().PurchaseGemPack(2);
+            FindObjectOfType<JInApp>().PurchaseGemPack(3);
         }
     }
 

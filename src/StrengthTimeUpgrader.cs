@@ -111,6 +111,10 @@ public class StrengthTimeUpgrader : MonoBehaviour
 
     void UpgradeCurrencyPanel()
     {
+        if (FindObjectOfType<UpgradePage>())
+        {
+            FindObjectOfType<UpgradePage>().UpdateCoinsAndGems();
+        }
     }
 
 

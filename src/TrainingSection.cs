@@ -29,7 +29,7 @@ public class TrainingSection : MonoBehaviour
 
     public void SetEnemyToKill()
     {
-
+        StaticManager.enemyToKill = missionVal;
     }
 
     public void CheckLevelCompleted()

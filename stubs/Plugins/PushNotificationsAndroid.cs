@@ -1,0 +1,6 @@
+// Stand-in for the push notification service's component: the class only.
+using UnityEngine;
+
+public class PushNotificationsAndroid : MonoBehaviour
+{
+}
