@@ -255,7 +255,7 @@ namespace UnityEngine
             for (Type type = from.GetType(); type != typeof(Object); type = type.BaseType)
                 foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || f.IsInitOnly) continue;
+                    if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly) continue;
                     if (type.Assembly != typeof(Object).Assembly && (!f.IsPublic || !Serializable(f.FieldType))) continue;
                     f.SetValue(to, Remap(f.GetValue(from), map));
                 }
