@@ -148,7 +148,7 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        Dictionary<string, int> ints = new Dictionary<string, int>();
+        [NonSerialized] Dictionary<string, int> ints = new Dictionary<string, int>();
         int state;
 
         public void SetInteger(string name, int value) { ints[name] = value; }
