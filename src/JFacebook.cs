@@ -8,19 +8,23 @@ public class JFacebook : MonoBehaviour
 {
 	public string gameLink = "market://details?id=com.studio.game";
 
+	// The answer reaches the prompt after it has switched to "connecting", as the service answers later.
 	public void SignIn ()
 	{
-		FacebookService.LogIn (success => {
-			ConnectWithFriends prompt = FindObjectOfType<ConnectWithFriends> ();
-			if (!prompt) {
-				return;
-			}
-			if (success) {
-				prompt.SuccessfullyConnected ();
-			} else {
-				prompt.ProblemWithConnecting ();
-			}
-		});
+		FacebookService.LogIn (success => Invoke ("TellConnectPrompt", 0f));
+	}
+
+	void TellConnectPrompt ()
+	{
+		ConnectWithFriends prompt = FindObjectOfType<ConnectWithFriends> ();
+		if (!prompt) {
+			return;
+		}
+		if (FacebookService.loggedIn) {
+			prompt.SuccessfullyConnected ();
+		} else {
+			prompt.ProblemWithConnecting ();
+		}
 	}
 
 	public bool isAlreadyConnected ()

@@ -8,19 +8,23 @@ public class JGameServices : MonoBehaviour
 {
 	public string leaderBoardId = "LevelReached";
 
+	// The answer reaches the prompt after it has switched to "connecting", as the service answers later.
 	public void SignIn ()
 	{
-		GooglePlayGames.Connect (success => {
-			ConnectWithGoogle prompt = FindObjectOfType<ConnectWithGoogle> ();
-			if (!prompt) {
-				return;
-			}
-			if (success) {
-				prompt.SuccessfullyConnected ();
-			} else {
-				prompt.ProblemWithConnecting ();
-			}
-		});
+		GooglePlayGames.Connect (success => Invoke ("TellConnectPrompt", 0f));
+	}
+
+	void TellConnectPrompt ()
+	{
+		ConnectWithGoogle prompt = FindObjectOfType<ConnectWithGoogle> ();
+		if (!prompt) {
+			return;
+		}
+		if (GooglePlayGames.connected) {
+			prompt.SuccessfullyConnected ();
+		} else {
+			prompt.ProblemWithConnecting ();
+		}
 	}
 
 	public bool isAlreadyConnected ()

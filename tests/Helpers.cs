@@ -25,6 +25,7 @@ public abstract class GameTest
         GooglePlayGames.scores.Clear(); GooglePlayGames.achievements.Clear();
         FacebookService.failLogin = FacebookService.loggedIn = false; FacebookService.sharedLinks.Clear();
         FacebookService.appRequests.Clear(); FacebookService.photos.Clear();
+        AdColony.Configure(null, null);
         LocalNotifications.scheduled.Clear(); InAppBilling.lastProductAsked = null; AN_PlusButton.current = null;
         LevelSelection.countFoGoogleConnect = 1; LevelSelection.unityrewardCall = 0;
         Environment.SetEnvironmentVariable("UNITY_WWW_SERVER", "http://127.0.0.1:1");
