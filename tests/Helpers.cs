@@ -85,6 +85,14 @@ public abstract class GameTest
         return slide;
     }
 
+    /// <summary>A panel or store prefab that slides in and out.</summary>
+    protected static GameObject PanelPrefab(string name)
+    {
+        GameObject panel = Engine.Prefab(name);
+        Slider(panel);
+        return panel;
+    }
+
     protected static GameObject ToastPrefab(string name = "Toast")
     {
         ToostPanel toast = Prefab<ToostPanel>(name);

@@ -8,13 +8,6 @@ public class LevelSelectionTests : GameTest
 {
     LevelSelection ls;
 
-    GameObject Store(string name)
-    {
-        GameObject store = Engine.Prefab(name);
-        Slider(store);
-        return store;
-    }
-
     void LevelSelectionScene()
     {
         Camera cam = MainCamera();
@@ -29,8 +22,8 @@ public class LevelSelectionTests : GameTest
         ls.lootPanelPref = Make<LootPanel>("LootPanel").gameObject;
         ls.trainPanelPref = new GameObject("TrainPanel");
         Slider(ls.lootPanelPref); Slider(ls.trainPanelPref);
-        ls.powerStorePref = Store("StoreCharge"); ls.gemsStorePref = Store("StoreGems");
-        ls.coinsStorePref = Store("StoreCoins");
+        ls.powerStorePref = PanelPrefab("StoreCharge"); ls.gemsStorePref = PanelPrefab("StoreGems");
+        ls.coinsStorePref = PanelPrefab("StoreCoins");
         FreeVideoReward reward = ls.coinsStorePref.AddComponent<FreeVideoReward>();
         reward.freeRewardPrefString = "FreeRewardCoins";
         reward.videoImageAnim = ls.coinsStorePref.AddComponent<Animator>();

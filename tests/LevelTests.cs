@@ -252,13 +252,6 @@ public class LevelTests : GameTest
     LevelComplete lc;
     ClaimPanel claim;
 
-    GameObject StorePrefab(string name)
-    {
-        GameObject store = Engine.Prefab(name);
-        Slider(store);
-        return store;
-    }
-
     void LevelCompleteScene()
     {
         lc = Make<LevelComplete>("LevelComplete");
@@ -270,9 +263,9 @@ public class LevelTests : GameTest
         lc.theTimeDetail = Make<TextMesh>("time"); lc.strokeTime = Make<TextMesh>("timeStroke");
         lc.unlockAchText = Make<TextMesh>("ach"); lc.achStrock = Make<TextMesh>("achStroke");
         lc.coinsTxt = Make<GUIText>("coins"); lc.gemsTxt = Make<GUIText>("gems");
-        lc.powerStorePref = StorePrefab("StoreCharge"); lc.coinsStorePref = StorePrefab("StoreCoins"); lc.gemsStorePref = StorePrefab("StoreGems");
+        lc.powerStorePref = PanelPrefab("StoreCharge"); lc.coinsStorePref = PanelPrefab("StoreCoins"); lc.gemsStorePref = PanelPrefab("StoreGems");
         lc.amazingPanelPref = AmazingPrefab();
-        lc.levelCompletePagePref = StorePrefab("LevelCompletePage");
+        lc.levelCompletePagePref = PanelPrefab("LevelCompletePage");
         claim = Make<ClaimPanel>("ClaimPanel");
         claim.transform.position = new Vector3(0, -10, 0);
         Slider(claim.gameObject);

@@ -264,7 +264,6 @@ namespace UnityEngine
         static bool Serializable(Type t)
         {
             if (t.IsArray) t = t.GetElementType();
-            else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) t = t.GetGenericArguments()[0];
             return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || (t.IsValueType && t.Assembly == typeof(Object).Assembly);
         }
 
@@ -277,13 +276,6 @@ namespace UnityEngine
             {
                 Array copy = (Array)array.Clone();
                 for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
-                return copy;
-            }
-            IList list = value as IList;
-            if (list != null && array == null)
-            {
-                IList copy = (IList)Activator.CreateInstance(list.GetType());
-                foreach (object item in list) copy.Add(Remap(item, map));
                 return copy;
             }
             return value;
