@@ -74,6 +74,7 @@ public class LevelComplete : MonoBehaviour
         Invoke("ShowCBannerAds", 0.15f);
         AddPushwoosh();
 
+        jGoogleAnalytics = FindObjectOfType<JGoogleAnalytics>();
         SendDataToGoogle();
         SubmitScore();
         UnlockAch();

@@ -18,6 +18,7 @@ public class LevelFailed : MonoBehaviour
         // The ad opens between 0.45 and 1.85 seconds after Start.
         StartCoroutine(ShowAd("levelfail", 0.45f, 1.85f));
         Invoke("ShowCBannerAds", 0.15f);
+        jGoogleAnalytics = FindObjectOfType<JGoogleAnalytics>();
         SendDataToGoogle();
 	}
 

@@ -246,6 +246,9 @@ public class LevelTests : GameTest
         Assert.Equal("You Loss 3 Treasures", failed.strokTreTxt.text);
         Assert.Equal(0, PlayerPrefs.GetInt("TreasureCollected"));
         Assert.True(AdMob.bannerVisible);
+        Assert.Contains("Level Failed", Analytics.views);
+        Assert.Equal("LevelFailed", Analytics.keys["SCREEN"]);
+        Assert.Contains("Level/1/Failed", Analytics.events);
         Assert.Empty(Engine.Errors);
     }
 
@@ -302,6 +305,9 @@ public class LevelTests : GameTest
         Assert.True(AdMob.bannerVisible);
         Assert.Equal(2L, GooglePlayGames.scores["LevelReached"]);
         Assert.Contains("Empire", GooglePlayGames.achievements);
+        Assert.Contains("Level Completed", Analytics.views);
+        Assert.Equal("LevelCompleted", Analytics.keys["SCREEN"]);
+        Assert.Contains("Level/2/Completed", Analytics.events);
 
         lc.SendMessage("NextEvent");
         AmazingPanel amazing = Find<AmazingPanel>();
