@@ -13,5 +13,6 @@ public class ChartboostExample : MonoBehaviour
 	public void ShowChartBoost ()
 	{
 		Chartboost.ShowInterstitial ();
+		Chartboost.CacheInterstitial ();
 	}
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Facebook: sign-in, posts and app requests. The sign-in result goes to the ConnectWithFriends
-/// prompt.
+/// prompt and the FacebookAvatar.
 /// </summary>
 public class JFacebook : MonoBehaviour
 {
@@ -16,6 +16,7 @@ public class JFacebook : MonoBehaviour
 
 	void TellConnectPrompt ()
 	{
+		TellAvatar ();
 		ConnectWithFriends prompt = FindObjectOfType<ConnectWithFriends> ();
 		if (!prompt) {
 			return;
@@ -24,6 +25,22 @@ public class JFacebook : MonoBehaviour
 			prompt.SuccessfullyConnected ();
 		} else {
 			prompt.ProblemWithConnecting ();
+		}
+	}
+
+	// The player's picture when logged in, else the scene's own texture.
+	void TellAvatar ()
+	{
+		if (FindObjectOfType<FacebookAvatar> ()) {
+			FindObjectOfType<FacebookAvatar> ().SetAvatar (FacebookService.loggedIn ? 1 : 0, FacebookService.playerPicture);
+		}
+	}
+
+	// This object outlives the scenes, so an avatar in a newly loaded scene is set here.
+	void OnLevelWasLoaded (int level)
+	{
+		if (FacebookService.loggedIn) {
+			TellAvatar ();
 		}
 	}
 

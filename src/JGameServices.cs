@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Google Play games: sign-in, leaderboard, achievements. The sign-in result goes to the
-/// ConnectWithGoogle prompt.
+/// ConnectWithGoogle prompt and the GoogleAvatar.
 /// </summary>
 public class JGameServices : MonoBehaviour
 {
@@ -16,6 +16,7 @@ public class JGameServices : MonoBehaviour
 
 	void TellConnectPrompt ()
 	{
+		TellAvatar ();
 		ConnectWithGoogle prompt = FindObjectOfType<ConnectWithGoogle> ();
 		if (!prompt) {
 			return;
@@ -24,6 +25,22 @@ public class JGameServices : MonoBehaviour
 			prompt.SuccessfullyConnected ();
 		} else {
 			prompt.ProblemWithConnecting ();
+		}
+	}
+
+	// The player's picture when connected, else the scene's own texture.
+	void TellAvatar ()
+	{
+		if (FindObjectOfType<GoogleAvatar> ()) {
+			FindObjectOfType<GoogleAvatar> ().SetAvatar (GooglePlayGames.connected ? 1 : 0, GooglePlayGames.playerPicture);
+		}
+	}
+
+	// This object outlives the scenes, so an avatar in a newly loaded scene is set here.
+	void OnLevelWasLoaded (int level)
+	{
+		if (GooglePlayGames.connected) {
+			TellAvatar ();
 		}
 	}
 

@@ -18,6 +18,7 @@ public class JGoogleDll : MonoBehaviour
 	public void ShowInterstitialAd ()
 	{
 		AdMob.ShowInterstitial ();
+		AdMob.LoadInterstitial ();
 	}
 
 	public void CreateBannerUpperCneter ()

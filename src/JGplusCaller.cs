@@ -9,6 +9,9 @@ public class JGplusCaller : MonoBehaviour
 
 	public void CreateGPlusButton (int x, int y)
 	{
+		if (IsCreated ()) {
+			return;
+		}
 		plusButton = new AN_PlusButton ("https://play.google.com/store/apps", AN_PlusBtnSize.SIZE_STANDARD, AN_PlusBtnAnnotation.ANNOTATION_BUBBLE, x, y);
 		plusButton.Show ();
 	}

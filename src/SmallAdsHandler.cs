@@ -217,6 +217,7 @@ public class SmallAdsHandler : MonoBehaviour {
 			// The close button appears only once a banner image has loaded.
 			closeGui.gameObject.SetActive (true);
 			texturename.GetComponent<GUITexture>().texture = www.texture;
+			ShowAd ();
 
 		}
 	}

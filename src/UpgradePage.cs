@@ -10,6 +10,10 @@ public class UpgradePage : MonoBehaviour {
 
 	void Start () {
 		UpdateCoinsAndGems();
+		if(FindObjectOfType<JAdController>())
+		{
+			FindObjectOfType<JAdController>().ShowAd("upgradepage");
+		}
 	}
 
 	public void UpdateCoinsAndGems()

@@ -28,11 +28,26 @@ public class ServiceTests : GameTest
         Engine.Run(23f);
         ads.ShowAd("levelcom");
         Assert.Equal(1, AdMob.interstitialsShown);
-        ads.LoadAd("levelcom");
         ads.ShowAd("levelcom");
         Assert.Equal(1, AdMob.interstitialsShown);
         ads.ShowAd("menu");
-        Assert.Equal(1, Chartboost.shown);
+        ads.ShowAd("menu");
+        Assert.Equal(2, Chartboost.shown);
+
+        // Each shown ad asks for the next: a later level failed and the upgrade page show again.
+        Engine.Run(41f);
+        Make<LevelFailed>("LevelFailed");
+        Engine.Run(2f);
+        Assert.Equal(2, AdMob.interstitialsShown);
+        Engine.AddScene("Upgrade", () =>
+        {
+            UpgradePage page = Make<UpgradePage>("UpgradePage");
+            page.coinsTxt = Make<GUIText>("Coins"); page.gemsTxt = Make<GUIText>("Gems");
+        });
+        Engine.Run(41f);
+        SceneManager.LoadScene("Upgrade");
+        Engine.Run(0.1f);
+        Assert.Equal(3, AdMob.interstitialsShown);
         Assert.Empty(Engine.Errors);
     }
 
@@ -94,15 +109,19 @@ public class ServiceTests : GameTest
     {
         Serve();
         Engine.Load(BannerScene);
-        Engine.Run(0.5f);
-        Assert.NotNull(banner.GetComponent<GUITexture>().texture);
+        Engine.Run(1f);
+        Texture first = banner.GetComponent<GUITexture>().texture;
+        Assert.NotNull(first);
         Assert.True(close.gameObject.activeSelf);
         Assert.Equal(300f, banner.GetComponent<GUITexture>().pixelInset.width);
+        Assert.Equal(0.78f, banner.transform.position.x, 3);
 
         Tap(banner.GetComponent<GUITexture>());
         Assert.Matches("OpenURL market://details\\?id=com\\.studio[1-8]\\.swordrun", Engine.Log.FindLast(l => l.StartsWith("OpenURL")));
-        banner.SendMessage("ShowAd");
-        Engine.Run(1f);
+        Engine.Run(15f);
+        Assert.Equal(-2f, banner.transform.position.x, 3);
+        Engine.Run(45f);
+        Assert.NotSame(first, banner.GetComponent<GUITexture>().texture);
         Assert.Equal(0.78f, banner.transform.position.x, 3);
         Tap(close);
         Engine.Run(1f);
@@ -135,13 +154,25 @@ public class ServiceTests : GameTest
         Assert.Equal(opened, Engine.Log.FindAll(l => l.StartsWith("OpenURL")).Count);
     }
 
+    /// <summary>An avatar showing the scene's own texture.</summary>
+    static GUITexture Avatar<T>(Texture2D standard) where T : Component
+    {
+        GUITexture art = Art(typeof(T).Name);
+        art.texture = standard;
+        art.gameObject.AddComponent<T>();
+        return art;
+    }
+
     [Fact]
     public void GooglePromptSignsInThroughGameServicesAndReportsAProblemOrSuccess()
     {
         ConnectWithGoogle prompt = null;
+        GUITexture avatar = null;
+        Texture2D standard = new Texture2D(1, 1);
         Engine.Load(() =>
         {
             AdController();
+            avatar = Avatar<GoogleAvatar>(standard);
             prompt = Make<ConnectWithGoogle>("ConnectWithGoogle");
             prompt.connectRen = prompt.gameObject.AddComponent<SpriteRenderer>();
             prompt.connectBtn = new Sprite(); prompt.connectingBtn = new Sprite();
@@ -154,6 +185,7 @@ public class ServiceTests : GameTest
         Engine.Frame();
         Assert.Same(prompt.connectBtn, prompt.connectRen.sprite);
         Assert.Equal("Problem With Connecting \nTry Again", Toasted());
+        Assert.Same(standard, avatar.texture);
         prompt.SendMessage("ConnectNow");
         Assert.Same(prompt.connectBtn, prompt.connectRen.sprite);
 
@@ -164,18 +196,27 @@ public class ServiceTests : GameTest
         Engine.Frame();
         Assert.Equal("You Have Successfully Connected\nWith Google", Toasted());
         Assert.True(Find<JGameServices>().isAlreadyConnected());
+        Assert.NotNull(GooglePlayGames.playerPicture);
+        Assert.Same(GooglePlayGames.playerPicture, avatar.texture);
         Engine.Run(4.1f);
         Assert.False(prompt);
+
+        Engine.AddScene("Menu", () => avatar = Avatar<GoogleAvatar>(standard));
+        SceneManager.LoadScene("Menu");
+        Engine.Frame();
+        Assert.Same(GooglePlayGames.playerPicture, avatar.texture);
     }
 
     [Fact]
     public void FacebookPromptConnectsAndFacebookButtonsShare()
     {
         ConnectWithFriends prompt = null;
-        GUITexture share = null;
+        GUITexture share = null, avatar = null;
+        Texture2D standard = new Texture2D(1, 1);
         Engine.Load(() =>
         {
             AdController();
+            avatar = Avatar<FacebookAvatar>(standard);
             prompt = Make<ConnectWithFriends>("ConnectWithFriends");
             prompt.connectRen = prompt.gameObject.AddComponent<SpriteRenderer>();
             prompt.toastPanelPref = ToastPrefab();
@@ -189,12 +230,23 @@ public class ServiceTests : GameTest
         Engine.Frame();
         Assert.Equal("You Have Successfully Connected\nWith Facebook", Toasted());
         Assert.True(Find<JFacebook>().isAlreadyConnected());
+        Assert.NotNull(FacebookService.playerPicture);
+        Assert.Same(FacebookService.playerPicture, avatar.texture);
 
         Tap(share);
         Assert.Single(FacebookService.sharedLinks);
         Find<ButtonEventCaller>().SendMessage("ShareForAchivement");
         Assert.Equal(1280, FacebookService.photos[0].width);
         Assert.Equal(800, FacebookService.photos[0].height);
+
+        Engine.AddScene("Menu", () => avatar = Avatar<FacebookAvatar>(standard));
+        SceneManager.LoadScene("Menu");
+        Engine.Frame();
+        Assert.Same(FacebookService.playerPicture, avatar.texture);
+        FacebookService.failLogin = true;
+        Find<JFacebook>().SignIn();
+        Engine.Frame();
+        Assert.Same(standard, avatar.texture);
     }
 
     [Fact]
@@ -244,12 +296,16 @@ public class ServiceTests : GameTest
         });
         Engine.Frame();
         Tap(gplus);
-        Assert.Equal(13, AN_PlusButton.current.x);
-        Assert.True(AN_PlusButton.current.isShowing);
+        AN_PlusButton first = AN_PlusButton.current;
+        Assert.Equal(13, first.y);
+        Assert.True(first.isShowing);
+        // The ad sequence asks for the button at (13, 425) later: the one there is kept.
+        Engine.Run(8f);
+        Assert.Same(first, AN_PlusButton.current);
         Tap(gplus);
-        Assert.True(AN_PlusButton.current.isShowing);
+        Assert.True(first.isShowing);
         Tap(gplus);
-        Assert.False(AN_PlusButton.current.isShowing);
+        Assert.False(first.isShowing);
         Assert.Equal(3, Analytics.views.FindAll(v => v == "G+ Sign Page").Count);
     }
 

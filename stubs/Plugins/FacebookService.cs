@@ -1,5 +1,6 @@
 // Stand-in for the Facebook service under JFacebook: no sign-in service is reached. Logging in
-// succeeds unless a test sets failLogin; shares, app requests and photos are kept as asked.
+// succeeds unless a test sets failLogin, and then hands a blank placeholder picture of the player;
+// shares, app requests and photos are kept as asked.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,6 +10,7 @@ public static class FacebookService
 
 	public static bool failLogin;
 	public static bool loggedIn;
+	public static Texture2D playerPicture;
 	public static List<string> sharedLinks = new List<string>();
 	public static List<string> appRequests = new List<string>();
 	public static List<Texture2D> photos = new List<Texture2D>();
@@ -16,6 +18,7 @@ public static class FacebookService
 	public static void LogIn(LoginResult result)
 	{
 		loggedIn = !failLogin;
+		playerPicture = loggedIn ? new Texture2D(96, 96) : null;
 		result(loggedIn);
 	}
 
