@@ -263,10 +263,8 @@ public class ServiceTests : GameTest
             ach = Art("Ach", 0.5f, 0.1f);
             ach.pixelInset = new Rect(0, 0, 50, 50);
             ach.gameObject.AddComponent<GoogleAch>();
-            Art("GoogleAvatar").texture = standard;
-            Art("FacebookAvatar").texture = standard;
-            GameObject.Find("GoogleAvatar").AddComponent<GoogleAvatar>();
-            GameObject.Find("FacebookAvatar").AddComponent<FacebookAvatar>();
+            Avatar<GoogleAvatar>(standard);
+            Avatar<FacebookAvatar>(standard);
         });
         Engine.Frame();
         Tap(lead);
