@@ -89,7 +89,9 @@ public class AIMotor : MonoBehaviour {
 		isInAttacking = true;
 		GetComponent<Animator>().SetInteger("Index", 3);
 		yield return new WaitForSeconds(1.5f);
-		GetComponent<Animator>().SetInteger("Index", 0);
+		if (!isDeath) {
+			GetComponent<Animator>().SetInteger("Index", 0);
+		}
 		isInAttacking = false;
 	}
 	
@@ -100,7 +102,9 @@ public class AIMotor : MonoBehaviour {
 		isInAttacking = true;
 		GetComponent<Animator>().SetInteger("Index", 2);
 		yield return new WaitForSeconds(1.5f);
-		GetComponent<Animator>().SetInteger("Index", 0);
+		if (!isDeath) {
+			GetComponent<Animator>().SetInteger("Index", 0);
+		}
 		isInAttacking = false;
 
 	}
@@ -131,7 +135,9 @@ public class AIMotor : MonoBehaviour {
 			isInAttacking = true;
 			GetComponent<Animator>().SetInteger("Index", 1);
 			yield return new WaitForSeconds(1.5f);
-			GetComponent<Animator>().SetInteger("Index", 0);
+			if (!isDeath) {
+				GetComponent<Animator>().SetInteger("Index", 0);
+			}
 			isInAttacking = false;
 			isInAttackTransition = false;
 		}else {

@@ -154,14 +154,14 @@ public class GameManager : MonoBehaviour
         if(GetComponent<TrainingSection>())
         {
             // In training, the counter page spawns only for Killing missions; the values below
-            // change on every call.
+            // change once, when the mission's target is reached.
             if (GetComponent<TrainingSection>().missionType == "Killing" && noOfEnemyKilled >= StaticManager.enemyToKill && levelCounterPage==null)
             {
                 levelCounterPage = Instantiate(levelConterPagePref) as GameObject;
+                PlayerPrefs.SetInt("TrainingLevel",PlayerPrefs.GetInt("TrainingLevel")+1);
+                PlayerPrefs.SetInt("PlayerStrength", PlayerPrefs.GetInt("PlayerStrength") + 1);
+                PlayerPrefs.SetInt("TrainingSection", 1);
             }
-            PlayerPrefs.SetInt("TrainingLevel",PlayerPrefs.GetInt("TrainingLevel")+1);
-            PlayerPrefs.SetInt("PlayerStrength", PlayerPrefs.GetInt("PlayerStrength") + 1);
-            PlayerPrefs.SetInt("TrainingSection", 1);
         }
         else
         { 

@@ -100,7 +100,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void UnknownLevelsAimAtEightAndATrainingKillMissionKeepsItsOwnTarget()
+    public void UnknownLevelsAimAtEightAndATrainingKillMissionKeepsItsOwnTargetAndAdvancesOnceAtIt()
     {
         PlayerPrefs.SetInt("Level", 20);
         Engine.Load(() => LevelScene(false));
@@ -112,6 +112,16 @@ public class LevelTests : GameTest
         Assert.Equal("Killing", training.missionType);
         Assert.True(training.killingSetGroup[1].activeSelf);
         Assert.Equal(10, StaticManager.enemyToKill);
+
+        gm.noOfEnemyKilled = 9;
+        gm.CheckForLevelComplete();
+        Assert.Equal(2, PlayerPrefs.GetInt("TrainingLevel"));
+        Assert.Equal(0, PlayerPrefs.GetInt("PlayerStrength"));
+        gm.noOfEnemyKilled = 10;
+        gm.CheckForLevelComplete();
+        gm.CheckForLevelComplete();
+        Assert.Equal(3, PlayerPrefs.GetInt("TrainingLevel"));
+        Assert.Equal(1, PlayerPrefs.GetInt("PlayerStrength"));
     }
 
     [Fact]
@@ -148,7 +158,9 @@ public class LevelTests : GameTest
         bool shown = skin.activeSelf;
         Engine.Run(0.2f);
         Assert.NotEqual(shown, skin.activeSelf);
-        Engine.Run(4f);
+        Engine.Run(1.5f);
+        Assert.Equal(4, enemy.GetComponent<Animator>().GetInteger("Index"));
+        Engine.Run(2.5f);
         Assert.False(enemy);
     }
 
