@@ -38,7 +38,7 @@ public class GplusHideAndShow : MonoBehaviour
 				// The first press creates the G+ button; later presses toggle visibility.
 				if (jGplusCaller && !jGplusCaller.IsCreated ()) {
 					jGplusCaller.CreateGPlusButton (13, 13);
-				} else {
+				} else if (jGplusCaller) {
 					HideAndShow ();
 
 				}

@@ -9,11 +9,11 @@ public class LootPanel : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Close is refused only while both of those panels are present at once.
+	/// Close is refused while either of those panels is present.
 	/// </summary>
 	public void ExitPanel()
 	{
-		if(FindObjectOfType<AmazingPanel>() && FindObjectOfType<ToostPanel>())
+		if(FindObjectOfType<AmazingPanel>() || FindObjectOfType<ToostPanel>())
 		{
 			return;
 		}

@@ -23,6 +23,7 @@ public class SmallAdsHandler : MonoBehaviour {
 	string randId4;
 
 	public GameObject smallBannerTexture;
+	Texture2D loadedBanner;
 
 	public GUITexture closeGui;
 
@@ -216,7 +217,10 @@ public class SmallAdsHandler : MonoBehaviour {
 			GuiTextureSizer(smallBannerTexture.GetComponent<GUITexture>(), 300f, 300f);
 			// The close button appears only once a banner image has loaded.
 			closeGui.gameObject.SetActive (true);
-			texturename.GetComponent<GUITexture>().texture = www.texture;
+			// The banner loaded before is released, so each refresh keeps one texture only.
+			Destroy (loadedBanner);
+			loadedBanner = www.texture;
+			texturename.GetComponent<GUITexture>().texture = loadedBanner;
 			ShowAd ();
 
 		}

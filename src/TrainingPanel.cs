@@ -96,8 +96,8 @@ public class TrainingPanel : MonoBehaviour {
     }
 
      public void ExitPanel() {
-        // Both panels must be open to block the exit; one on its own does not.
-        if (FindObjectOfType<AmazingPanel>() && FindObjectOfType<ToostPanel>()) {
+        // Either popup open over the panel blocks the exit.
+        if (FindObjectOfType<AmazingPanel>() || FindObjectOfType<ToostPanel>()) {
 
             return;
         }

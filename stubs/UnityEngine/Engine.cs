@@ -207,7 +207,8 @@ namespace UnityEngine
         {
             if (!obj) return;
             GameObject go = obj as GameObject;
-            if (go == null) { obj.destroyed = true; ((Component)obj).go.components.Remove((Component)obj); return; }
+            Component component = obj as Component;
+            if (go == null) { obj.destroyed = true; if (component != null) component.go.components.Remove(component); return; }
             foreach (Transform child in go.t.children.ToArray()) DestroyNow(child.gameObject);
             foreach (Component c in go.components) c.destroyed = true;
             go.destroyed = true;
