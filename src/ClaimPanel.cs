@@ -46,7 +46,7 @@ public class ClaimPanel : MonoBehaviour {
     {
         for (int i = 0; i < noOfCoinsToLoad; i++) 
         {
-            GameObject coinObj=   Instantiate(CoinsAnimationPref) as GameObject;
+            GameObject coinObj=   Instantiate(CoinsAnimationPref);
             coinObj.transform.parent=transform.FindChild("Panel").gameObject.transform;
             coinObj.transform.localPosition=Vector3.zero;
             coinObj.transform.localScale=new Vector3(1f,1f,1f);

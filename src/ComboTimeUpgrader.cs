@@ -96,7 +96,7 @@ public class ComboTimeUpgrader : MonoBehaviour {
 		// message.
 		if(!amazingPanel)
 		{
-        amazingPanel = (GameObject)Instantiate(amazingPanelPref);
+        amazingPanel = Instantiate(amazingPanelPref);
         amazingPanel.GetComponent<AmazingPanel>().SetMessage(s);
 		}
 	}

@@ -106,7 +106,7 @@ public class ComboUpgrader : MonoBehaviour {
 	{
 		if(!amazingPanel)
 		{
-		amazingPanel = (GameObject)Instantiate(amazingPanelPref);
+		amazingPanel = Instantiate(amazingPanelPref);
 		amazingPanel.GetComponent<AmazingPanel>().SetMessage(s);
 		}
 	}

@@ -66,7 +66,7 @@ public class ConnectWithFriends : MonoBehaviour
         // dropped.
         if (!toastPanel)
         {
-            toastPanel = (GameObject)Instantiate(toastPanelPref);
+            toastPanel = Instantiate(toastPanelPref);
             JUIAnimation[] childObj = toastPanel.GetComponentsInChildren<JUIAnimation>();
             foreach (var item in childObj)
             {

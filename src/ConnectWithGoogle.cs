@@ -70,7 +70,7 @@ public class ConnectWithGoogle : MonoBehaviour
         // If a toast already exists, the new message is discarded rather than queued.
         if (!toastPanel)
         {
-            toastPanel = (GameObject)Instantiate(toastPanelPref);
+            toastPanel = Instantiate(toastPanelPref);
             JUIAnimation[] childObj = toastPanel.GetComponentsInChildren<JUIAnimation>();
             foreach (var item in childObj)
             {

@@ -48,12 +48,12 @@ public class CreditHandler : MonoBehaviour {
 		if(ParseUser.CurrentUser!=null)
 		{
 		float t=PlayerPrefs.GetFloat("TotalTimeSpend");
-		((ParseObject)ParseUser.CurrentUser)["time"] = t.ToString();
-		((ParseObject)ParseUser.CurrentUser)["timeInSeconds"]=PlayerPrefs.GetFloat("TotalSecondSpend").ToString();
-		((ParseObject)ParseUser.CurrentUser)["creditEarn"]=PlayerPrefs.GetFloat("CreditEarn").ToString();
+		ParseUser.CurrentUser["time"] = t.ToString();
+		ParseUser.CurrentUser["timeInSeconds"]=PlayerPrefs.GetFloat("TotalSecondSpend").ToString();
+		ParseUser.CurrentUser["creditEarn"]=PlayerPrefs.GetFloat("CreditEarn").ToString();
 		// The save is fired and not awaited; a failed save leaves the local totals in place and
 		// they are resent in full next tick.
-		Task saveTask = ((ParseObject)ParseUser.CurrentUser).SaveAsync();
+		Task saveTask = ParseUser.CurrentUser.SaveAsync();
 			startTime=Time.time;
 		PlayerPrefs.SetInt("dailyTime",0);
 			Debug.Log("Time Saving");

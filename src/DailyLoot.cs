@@ -71,7 +71,7 @@ public class DailyLoot : MonoBehaviour {
    IEnumerator StartCoinsAnimation()
     {
         for (int i = 0; i < noOfCoinsToLoad; i++) {
-            GameObject coinObj=   Instantiate(CoinsAnimationPref) as GameObject;
+            GameObject coinObj=   Instantiate(CoinsAnimationPref);
             Destroy(coinObj ,1f);
             yield return  new WaitForSeconds(timeBetweenLoadCoins);
             // With 5 steps, coins grow by 0+1+2+3+4=10 and gems by 5.
@@ -91,7 +91,7 @@ public class DailyLoot : MonoBehaviour {
         
         // Only one toast panel at a time; while one exists, new messages are dropped.
         if (!toastPanel) {
-            toastPanel=  Instantiate(toastPanelPref) as GameObject;
+            toastPanel=  Instantiate(toastPanelPref);
             JUIAnimation[]  anims=  toastPanel.GetComponentsInChildren<JUIAnimation>();
             foreach (var item in anims) {
                 item.StartAnimationWithParam(JUIAnimation.AnimationType.EnterNavBar);

@@ -13,7 +13,7 @@ public class EffectSpawner : MonoBehaviour
     {
 		// typeOfEffect must be a valid index into EffectObj. The effect is parented to gameObj, so
 		// it follows that object and is destroyed with it.
-		GameObject effect = (GameObject)Instantiate(EffectObj[typeOfEffect]);
+		GameObject effect = Instantiate(EffectObj[typeOfEffect]);
         effect.transform.position = gameObj.transform.position;
         effect.transform.parent = gameObj.transform;
     }
@@ -22,7 +22,7 @@ public class EffectSpawner : MonoBehaviour
     public void GroundBloodSplat(GameObject gameObj)
     {
         // This requires EffectObj to hold at least two entries.
-        GameObject effect = (GameObject)Instantiate(EffectObj[1]);
+        GameObject effect = Instantiate(EffectObj[1]);
         effect.transform.position = gameObj.transform.position;
         effect.transform.parent = gameObj.transform;
     }

@@ -29,7 +29,7 @@ public class EnemySpawner : MonoBehaviour {
 			{
 			GetComponent<AudioSource>().Play();
 			}
-		GameObject enemyObj=	Instantiate(enemyToSpawn)as GameObject;
+		GameObject enemyObj=	Instantiate(enemyToSpawn);
 		enemyObj.transform.position=transform.position;
 		enemyObj.SetActive(true);
 		yield return new WaitForSeconds(timeBetweenSpawn);

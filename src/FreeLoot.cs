@@ -72,7 +72,7 @@ public class FreeLoot : MonoBehaviour {
 
         for (int i = 0; i < noOfCoinsToLoad; i++) 
         {
-            GameObject coinObj=   Instantiate(CoinsAnimationPref) as GameObject;
+            GameObject coinObj=   Instantiate(CoinsAnimationPref);
             Destroy(coinObj,1f);
             yield return  new WaitForSeconds(timeBetweenLoadCoins);
             // Coins only, no gems: 0+1+2+3+4=10 with 5 steps.
@@ -90,7 +90,7 @@ public class FreeLoot : MonoBehaviour {
         
         // Only one toast panel at a time; while one exists, new messages are dropped.
         if (!toastPanel) {
-            toastPanel=  Instantiate(toastPanelPref) as GameObject;
+            toastPanel=  Instantiate(toastPanelPref);
             JUIAnimation[]  anims=  toastPanel.GetComponentsInChildren<JUIAnimation>();
             foreach (var item in anims) {
                 item.StartAnimationWithParam(JUIAnimation.AnimationType.EnterNavBar);

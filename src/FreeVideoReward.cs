@@ -91,7 +91,7 @@ public class FreeVideoReward : MonoBehaviour {
             // Only one toast exists at a time; a message sent while it is still up is dropped.
             if (!toastPanel)
             {
-                toastPanel = Instantiate(toastPanelPref) as GameObject;
+                toastPanel = Instantiate(toastPanelPref);
                 JUIAnimation[] animArr= toastPanel.GetComponentsInChildren<JUIAnimation>();
                 foreach(JUIAnimation anim in animArr)
                 {

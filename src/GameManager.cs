@@ -157,7 +157,7 @@ public class GameManager : MonoBehaviour
             // change once, when the mission's target is reached.
             if (GetComponent<TrainingSection>().missionType == "Killing" && noOfEnemyKilled >= StaticManager.enemyToKill && levelCounterPage==null)
             {
-                levelCounterPage = Instantiate(levelConterPagePref) as GameObject;
+                levelCounterPage = Instantiate(levelConterPagePref);
                 PlayerPrefs.SetInt("TrainingLevel",PlayerPrefs.GetInt("TrainingLevel")+1);
                 PlayerPrefs.SetInt("PlayerStrength", PlayerPrefs.GetInt("PlayerStrength") + 1);
                 PlayerPrefs.SetInt("TrainingSection", 1);
@@ -169,7 +169,7 @@ public class GameManager : MonoBehaviour
             // page.
             if (noOfEnemyKilled >= StaticManager.enemyToKill && levelCounterPage == null )
             {
-                levelCounterPage = Instantiate(levelConterPagePref) as GameObject;
+                levelCounterPage = Instantiate(levelConterPagePref);
             }
         }
     }
@@ -177,7 +177,7 @@ public class GameManager : MonoBehaviour
     void LoadQuestCompleted()
     {
         PlayerPrefs.SetInt("TrainingLevel", PlayerPrefs.GetInt("TrainingLevel") + 1);
-        levelCounterPage = Instantiate(levelConterPagePref) as GameObject;
+        levelCounterPage = Instantiate(levelConterPagePref);
     }
 
         // Use this for initialization
@@ -232,7 +232,7 @@ public class GameManager : MonoBehaviour
             HideCanvas();
             StartCoroutine(ShowAd("levelpas",0, 0));
             ShowBanner();
-            pausePage = Instantiate(pausePagePref) as GameObject;
+            pausePage = Instantiate(pausePagePref);
             Time.timeScale = 0;
         }
     }
@@ -289,7 +289,7 @@ public class GameManager : MonoBehaviour
             // Needs an active HUDController; FindObjectOfType returns null otherwise and this line
             // throws.
             FindObjectOfType<HUDController>().gameObject.SetActive(false);
-            levelFfailPage = Instantiate(levelFailedPagePref) as GameObject;
+            levelFfailPage = Instantiate(levelFailedPagePref);
             JUIAnimation[] temnp = levelFfailPage.GetComponentsInChildren<JUIAnimation>();
             // Shows kills against target, e.g. 5 kills of 8 reads "5/8".
             levelFfailPage.GetComponent<LevelFailed>().SetText(noOfEnemyKilled + "/" + StaticManager.enemyToKill + string.Empty);

@@ -155,7 +155,7 @@ public class LevelSelection : MonoBehaviour
 		{
 			if(FindObjectOfType<JGameServices>() && !FindObjectOfType<JGameServices>().isAlreadyConnected())
 			{
-				connectWithGoogle=Instantiate(connectwithgooglePref) as GameObject;
+				connectWithGoogle=Instantiate(connectwithgooglePref);
 				int i=0;
 				
 				while(i < connectWithGoogle.GetComponentsInChildren<JUIAnimation>().Length)
@@ -169,7 +169,7 @@ public class LevelSelection : MonoBehaviour
 		
 		if(countFoGoogleConnect==2 && FindObjectOfType<JFacebook>() && !FindObjectOfType<JFacebook>().isAlreadyConnected())
 		{
-			connectWithFriends=Instantiate(connectWithFriendsPref) as GameObject;
+			connectWithFriends=Instantiate(connectWithFriendsPref);
 			
 			int i=0;
 			
@@ -403,7 +403,7 @@ public class LevelSelection : MonoBehaviour
 		
 		if(!powerStore)
 		{
-			powerStore=Instantiate(powerStorePref) as GameObject;
+			powerStore=Instantiate(powerStorePref);
 			
 			int i=0;
 			
@@ -424,7 +424,7 @@ public class LevelSelection : MonoBehaviour
 		
 		if(!coinsStore)
 		{
-			coinsStore=Instantiate(coinsStorePref) as GameObject;
+			coinsStore=Instantiate(coinsStorePref);
 			
 			int i=0;
 			
@@ -445,7 +445,7 @@ public class LevelSelection : MonoBehaviour
 		
 		if(!gemsStore)
 		{
-			gemsStore=Instantiate(gemsStorePref) as GameObject;
+			gemsStore=Instantiate(gemsStorePref);
 			
 			int i=0;
 			

@@ -17,7 +17,7 @@ public class ObjectSpawner : MonoBehaviour {
 	public void LoadTreasure(GameObject gameObj)
 	{	Debug.Log("The jljaldfjlk");
 		// Element 0 is the static treasure, spawned 3 units along x from the given object.
-		GameObject spawnedPref= Instantiate(objectToSpawn[0]) as GameObject;
+		GameObject spawnedPref= Instantiate(objectToSpawn[0]);
 		spawnedPref.transform.position=new Vector3(gameObj.transform.position.x+3f,gameObj.transform.position.y,gameObj.transform.position.z);   
 	}		 
 	
@@ -25,7 +25,7 @@ public class ObjectSpawner : MonoBehaviour {
 	{
 		// Element 1 is the animated pickup; its audio plays only when sound is on and it is
 		// removed after 1.25 seconds.
-		GameObject spawnedPref= Instantiate(objectToSpawn[1]) as GameObject;
+		GameObject spawnedPref= Instantiate(objectToSpawn[1]);
 		if(PlayerPrefs.GetString("Sound")=="ON")
 		{
 			spawnedPref.GetComponent<AudioSource>().enabled=true;

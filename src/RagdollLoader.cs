@@ -13,7 +13,7 @@ public class RagdollLoader : MonoBehaviour {
 
     public void LoadRagdoll(GameObject currentObj)
     {   
-		GameObject ragdoll=Instantiate(ragdollToLoad) as GameObject;
+		GameObject ragdoll=Instantiate(ragdollToLoad);
 		CopyTransformsRecurse(currentObj.transform,ragdoll);
     }
 

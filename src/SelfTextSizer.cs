@@ -7,7 +7,7 @@ public class SelfTextSizer : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         // Font size is a fraction of screen width: 1280 wide with size 24 gives 53.
-        GetComponent<GUIText>().fontSize = (int) (Screen.width / size);
+        GetComponent<GUIText>().fontSize = Screen.width / size;
 	}
 	
 	// Update is called once per frame
