@@ -13,10 +13,6 @@ public class ComboFillByTime : MonoBehaviour
     private float timeToLoad;
     private bool isInFilling;
 
-    public ComboFillByTime()
-    {
-    }
-
     // Use this for initialization
     private void Start ()
     {

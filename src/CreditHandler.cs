@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using Parse;
-using System.Threading.Tasks;
 
 public class CreditHandler : MonoBehaviour {
 
@@ -47,13 +46,12 @@ public class CreditHandler : MonoBehaviour {
 	{
 		if(ParseUser.CurrentUser!=null)
 		{
-		float t=PlayerPrefs.GetFloat("TotalTimeSpend");
-		ParseUser.CurrentUser["time"] = t.ToString();
+		ParseUser.CurrentUser["time"] = PlayerPrefs.GetFloat("TotalTimeSpend").ToString();
 		ParseUser.CurrentUser["timeInSeconds"]=PlayerPrefs.GetFloat("TotalSecondSpend").ToString();
 		ParseUser.CurrentUser["creditEarn"]=PlayerPrefs.GetFloat("CreditEarn").ToString();
 		// The save is fired and not awaited; a failed save leaves the local totals in place and
 		// they are resent in full next tick.
-		Task saveTask = ParseUser.CurrentUser.SaveAsync();
+		ParseUser.CurrentUser.SaveAsync();
 			startTime=Time.time;
 		PlayerPrefs.SetInt("dailyTime",0);
 			Debug.Log("Time Saving");

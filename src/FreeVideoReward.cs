@@ -23,7 +23,7 @@ public class FreeVideoReward : MonoBehaviour {
         // GetInt returns 0 for an unset key, so no reward shows until GainSomethingByTime has run
         // once.
         noOfFreeReward = PlayerPrefs.GetInt(freeRewardPrefString);
-        Debug.Log((PlayerPrefs.GetInt(freeRewardPrefString))+ "Free Reward is");
+        Debug.Log(PlayerPrefs.GetInt(freeRewardPrefString)+ "Free Reward is");
         if (noOfFreeReward > 0) 
          {
           if(videoImageAnim.enabled ==false)

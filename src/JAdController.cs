@@ -140,7 +140,7 @@ public class JAdController : MonoBehaviour
 		switch (at) {
 		case "menu":
 
-			Debug.Log ((menu) + "  adfadfadf");
+			Debug.Log (menu + "  adfadfadf");
 			SendMessage (menu, SendMessageOptions.RequireReceiver);
 			break;
 

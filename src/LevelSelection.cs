@@ -254,7 +254,7 @@ public class LevelSelection : MonoBehaviour
 	// THIS ABOVE RIGHT PANEL
 	public void SetMessageTrain()
 	{  
-		int noOfTraining=(PlayerPrefs.GetInt("NoOfTraining"));
+		int noOfTraining=PlayerPrefs.GetInt("NoOfTraining");
 		
 		if(noOfTraining>0)
 		{
@@ -276,7 +276,7 @@ public class LevelSelection : MonoBehaviour
 	{  
 		// The badge shows free plus daily loot; the count text is written even when zero, only the
 		// red panel is hidden.
-		int noOfLoot= (PlayerPrefs.GetInt("NoOfFreeLoot")+PlayerPrefs.GetInt("NoOfDailyLoot"));
+		int noOfLoot= PlayerPrefs.GetInt("NoOfFreeLoot")+PlayerPrefs.GetInt("NoOfDailyLoot");
 		
 		if(noOfLoot>0)
 		{
