@@ -290,11 +290,11 @@ public class GameManager : MonoBehaviour
             // throws.
             FindObjectOfType<HUDController>().gameObject.SetActive(false);
             levelFfailPage = Instantiate(levelFailedPagePref);
-            JUIAnimation[] temnp = levelFfailPage.GetComponentsInChildren<JUIAnimation>();
+            JUIAnimation[] anims = levelFfailPage.GetComponentsInChildren<JUIAnimation>();
             // Shows kills against target, e.g. 5 kills of 8 reads "5/8".
             levelFfailPage.GetComponent<LevelFailed>().SetText(noOfEnemyKilled + "/" + StaticManager.enemyToKill + string.Empty);
 
-            foreach (JUIAnimation anim in temnp)
+            foreach (JUIAnimation anim in anims)
             {
                 anim.StartAnimationWithParam(JUIAnimation.AnimationType.EnterNavBar);
 

@@ -21,10 +21,10 @@ public class StorePanel : MonoBehaviour {
             return;
         }
 
-        var a = transform.GetComponentsInChildren<JUIAnimation>();
-        Debug.Log(a.Length);
-        foreach (var animeP in a) {
-            animeP.StartAnimationWithParam(JUIAnimation.AnimationType.ExitNavBar);
+        var anims = transform.GetComponentsInChildren<JUIAnimation>();
+        Debug.Log(anims.Length);
+        foreach (var anim in anims) {
+            anim.StartAnimationWithParam(JUIAnimation.AnimationType.ExitNavBar);
         }
 
         // The one-second delay lets the exit animations play before the panel is removed.
@@ -89,9 +89,9 @@ public class StorePanel : MonoBehaviour {
     private void ToastMsg(string s) {
         if (!toastPanel) {
             toastPanel = Instantiate(toastPanelPref);
-            var go = toastPanel.GetComponentsInChildren<JUIAnimation>();
-            foreach (var anime in go) {
-                anime.StartAnimationWithParam(JUIAnimation.AnimationType.EnterNavBar);
+            var anims = toastPanel.GetComponentsInChildren<JUIAnimation>();
+            foreach (var anim in anims) {
+                anim.StartAnimationWithParam(JUIAnimation.AnimationType.EnterNavBar);
             }
 
             toastPanel.GetComponent<ToostPanel>().SetMessage(s);

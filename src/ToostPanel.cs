@@ -28,9 +28,9 @@ public class ToostPanel : MonoBehaviour {
     }
 
     public void ExitPanel() {
-        var a = transform.GetComponentsInChildren<JUIAnimation>();
-        foreach (var animeP in a) {
-            animeP.StartAnimationWithParam(JUIAnimation.AnimationType.ExitNavBar);
+        var anims = transform.GetComponentsInChildren<JUIAnimation>();
+        foreach (var anim in anims) {
+            anim.StartAnimationWithParam(JUIAnimation.AnimationType.ExitNavBar);
         }
 
         // The 1.25-second delay gives the exit animations time to finish.
@@ -38,9 +38,9 @@ public class ToostPanel : MonoBehaviour {
     }
 
     public void EnterPanel() {
-        var a = transform.GetComponentsInChildren<JUIAnimation>();
-        foreach (var animeP in a) { 
-            animeP.StartAnimationWithParam(JUIAnimation.AnimationType.EnterNavBar);
+        var anims = transform.GetComponentsInChildren<JUIAnimation>();
+        foreach (var anim in anims) { 
+            anim.StartAnimationWithParam(JUIAnimation.AnimationType.EnterNavBar);
         }
     }
 

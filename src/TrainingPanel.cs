@@ -101,11 +101,11 @@ public class TrainingPanel : MonoBehaviour {
 
             return;
         }
-        var a = transform.GetComponentsInChildren<JUIAnimation>();
+        var anims = transform.GetComponentsInChildren<JUIAnimation>();
 
-        foreach (var animeP in a)
+        foreach (var anim in anims)
         {
-            animeP.StartAnimationWithParam(JUIAnimation.AnimationType.ExitNavBar);
+            anim.StartAnimationWithParam(JUIAnimation.AnimationType.ExitNavBar);
         }
         if (FindObjectOfType<LevelSelection>())
         {
@@ -115,10 +115,10 @@ public class TrainingPanel : MonoBehaviour {
 
     public void EnterPanel()
     {
-        var a = transform.GetComponentsInChildren<JUIAnimation>();
-        foreach (var animeP in a)
+        var anims = transform.GetComponentsInChildren<JUIAnimation>();
+        foreach (var anim in anims)
         {
-            animeP.StartAnimationWithParam(JUIAnimation.AnimationType.EnterNavBar);
+            anim.StartAnimationWithParam(JUIAnimation.AnimationType.EnterNavBar);
         }
     }
 
